@@ -822,17 +822,17 @@ public class ChallangeData : MonoBehaviour
 
             
 
-            // The first term is read at the fight's position and the other three at the enemy's
-            // character index. With 0 stars both bonuses stay 0, so d is just baseHp[progress].
+            // Every term is read at the enemy's character index. With 0 stars both bonuses stay
+            // 0, so d is just the enemy's baseHp.
             // Example with 2 stars, level 3 and both base values at 1000: 1000 + 2*1000*0.2*13
             // (5200) + 1000*0.2*13*3 (7800) + 1000*0.2*3 (600) = 14600.
-            d = Mathf.RoundToInt(AllChars.baseHp[progress] + (Stars[progress] * AllChars.baseHp[Enemies[progress]] * hpBonus * atkBonus)
+            d = Mathf.RoundToInt(AllChars.baseHp[Enemies[progress]] + (Stars[progress] * AllChars.baseHp[Enemies[progress]] * hpBonus * atkBonus)
                 + (AllChars.baseHp[Enemies[progress]] * hpBonus * atkBonus * Levels[progress])
                 + ((AllChars.baseHp[Enemies[progress]] * hpBonus) * Levels[progress]));
 
             // Attack uses the same shape as health, including hpBonus as a factor, so with 0 stars
-            // b is just baseAtk[progress].
-            b = Mathf.RoundToInt(AllChars.baseAtk[progress] + (Stars[progress] * AllChars.baseAtk[Enemies[progress]] * hpBonus * atkBonus)
+            // b is just the enemy's baseAtk.
+            b = Mathf.RoundToInt(AllChars.baseAtk[Enemies[progress]] + (Stars[progress] * AllChars.baseAtk[Enemies[progress]] * hpBonus * atkBonus)
                 + (AllChars.baseAtk[Enemies[progress]] * hpBonus * atkBonus * Levels[progress])
                 + ((AllChars.baseAtk[Enemies[progress]] * hpBonus) * Levels[progress]));
 

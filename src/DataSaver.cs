@@ -96,6 +96,12 @@ public class DataSaver : MonoBehaviour {
             GeneralInfo.musicFX = 1f;
             GeneralInfo.soundsFX = 1f;
 
+            GeneralInfo.SurvivalLostAt = DateTime.Now;
+            for (int i = 0; i < ChallangesInfo.ChallangeOldDate.Length; i++)
+            {
+                ChallangesInfo.ChallangeOldDate[i] = DateTime.Now;
+            }
+
             notFirstTime = true;
 
             #region Challanges

@@ -1309,6 +1309,7 @@ public class DefaultMenuFunctions : MonoBehaviour
 					DataSaver.GeneralInfo.TeamSelected [1] = false;
 					thru = System.DateTime.Now - DataSaver.ChallangesInfo.ChallangeOldDate [0];
 					Debug.Log ("HIHI");
+					DataSaver.ChallangesInfo.ChallangeOldDate [0] = System.DateTime.Now;
 
 					DataSaver.ChallangesInfo.ChallengesDataSet [0] = false;
 					DataSaver.SaveData ();

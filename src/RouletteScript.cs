@@ -306,7 +306,7 @@ public class RouletteScript : MonoBehaviour
         RewardsWindow.transform.GetChild(2).GetChild(0).GetChild(0).GetComponent<Image>().sprite = AgujaScript.transform.GetChild(0).GetChild(0).GetComponent<Image>().sprite;
         RewardsWindow.transform.GetChild(2).GetChild(0).GetChild(1).GetComponent<Image>().sprite = AgujaScript.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite;
 
-        Camera.main.GetComponent<SfxManager>().PlayDesiredSound(1, 1f, 1);
+        Camera.main.GetComponent<SfxManager>().PlayDesiredSound(1, 1f, true);
         int itemid = AgujaScript.itemId;
 		string RewMessage = string.Empty;
 

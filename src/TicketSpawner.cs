@@ -223,24 +223,22 @@ public class TicketSpawner : MonoBehaviour {
 								clon.GetComponent<TicketDragScript>().isObject[rnd] = true;
 								
 							}
-							// This method offsets the tiers by 3, 7 and 11, while SpawnTickets
-							// uses 4, 8 and 12, so the same roll yields different ids depending on
-							// which method made the ticket.
+							// Tiers are offset by 4, 8 and 12, as in SpawnTickets.
 							if(k==3){ //Medium Object
-								itemtypes[rnd] = 3 + Random.Range(TicketsData.TicketsData[ticketType].ItemMinGrade[k] , TicketsData.TicketsData[ticketType].ItemMaxGrade[k] );
+								itemtypes[rnd] = 4 + Random.Range(TicketsData.TicketsData[ticketType].ItemMinGrade[k] , TicketsData.TicketsData[ticketType].ItemMaxGrade[k] );
 								
 								clon.GetComponent<TicketDragScript>().isObject[rnd] = true;
 								
 							}
 							if(k==4){ //Rare Object
 								
-								itemtypes[rnd] = 7 + Random.Range(TicketsData.TicketsData[ticketType].ItemMinGrade[k] , TicketsData.TicketsData[ticketType].ItemMaxGrade[k] );
+								itemtypes[rnd] = 8 + Random.Range(TicketsData.TicketsData[ticketType].ItemMinGrade[k] , TicketsData.TicketsData[ticketType].ItemMaxGrade[k] );
 								
 								clon.GetComponent<TicketDragScript>().isObject[rnd] = true;
 								
 							}
 							if(k==5){ //Epic object
-								itemtypes[rnd] = 11 + Random.Range(TicketsData.TicketsData[ticketType].ItemMinGrade[k] , TicketsData.TicketsData[ticketType].ItemMaxGrade[k] );
+								itemtypes[rnd] = 12 + Random.Range(TicketsData.TicketsData[ticketType].ItemMinGrade[k] , TicketsData.TicketsData[ticketType].ItemMaxGrade[k] );
 								
 								clon.GetComponent<TicketDragScript>().isObject[rnd] = true;
 								

@@ -90,10 +90,12 @@ public class TimeRewardScript : MonoBehaviour {
 		TimeSpan ts = System.DateTime.Now - DataSaver.GeneralInfo.RewardTimer;
 		
 		while (ts >= recargaTime) {
-			// If RewardStarted is false, the timer never moves and ts is only measured again, so
-			// with three hours or more elapsed this loop never ends.
+			// A countdown that ran out while the game was closed makes the reward ready, as
+			// Update does when a countdown ends.
 			if( !DataSaver.GeneralInfo.RewardStarted ){
 				
+				DataSaver.GeneralInfo.RewardStarted = true;
+				DataSaver.GeneralInfo.RewardTimer = System.DateTime.Now;
 				ts = System.DateTime.Now - DataSaver.GeneralInfo.RewardTimer;
 				
 				DataSaver.SaveData (); 

@@ -1,0 +1,140 @@
+// The typed commands: what the engine would deliver as clicks, drags, inspector-wired calls and
+// time, and a read-out of what is on screen.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Commands
+{
+	public static string Run(string line)
+	{
+		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		try
+		{
+			switch (words[0])
+			{
+			case "call":
+				return Call(Need(words, 1), words[2], words.Skip(3).ToArray());
+			case "click":
+				return Click(Need(words, 1));
+			case "drop":
+				return Drop(Need(words, 1), Need(words, 2));
+			case "wait":
+				Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+				return "waited " + words[1] + " s";
+			case "show":
+				return Show(words.Length > 1 ? Need(words, 1) : null);
+			default:
+				return "unknown command: " + words[0];
+			}
+		}
+		catch (Exception e)
+		{
+			if (e is TargetInvocationException && e.InnerException != null)
+				e = e.InnerException;
+			return "error: " + e.GetType().Name + ": " + e.Message;
+		}
+	}
+
+	static GameObject Need(string[] words, int i)
+	{
+		GameObject go = Host.Find(words[i]);
+		if (go == null)
+			throw new ArgumentException("no object named " + words[i]);
+		return go;
+	}
+
+	static string Call(GameObject go, string method, string[] args)
+	{
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static))
+			{
+				ParameterInfo[] ps = m.GetParameters();
+				bool lastIsText = ps.Length > 0 && ps[ps.Length - 1].ParameterType == typeof(string);
+				if (m.Name != method || !(ps.Length == args.Length || (lastIsText && args.Length >= ps.Length)))
+					continue;
+				object[] values = new object[ps.Length];
+				for (int i = 0; i < ps.Length; i++)
+				{
+					string text = i == ps.Length - 1 && lastIsText ? string.Join(" ", args.Skip(i)) : args[i];
+					values[i] = Convert(text, ps[i].ParameterType);
+				}
+				object result = m.Invoke(m.IsStatic ? null : c, values);
+				Host.Step(0f);
+				return "called " + c.GetType().Name + "." + method + (result == null || result is System.Collections.IEnumerator ? "" : " -> " + result);
+			}
+		}
+		return "no method " + method + " with " + args.Length + " arguments on " + go.name;
+	}
+
+	static object Convert(string text, Type type)
+	{
+		if (type == typeof(int))
+			return int.Parse(text, CultureInfo.InvariantCulture);
+		if (type == typeof(float))
+			return float.Parse(text, CultureInfo.InvariantCulture);
+		if (type == typeof(bool))
+			return bool.Parse(text);
+		if (type == typeof(string))
+			return text;
+		GameObject go = Host.Find(text);
+		if (go == null)
+			throw new ArgumentException("no object named " + text);
+		if (type == typeof(GameObject))
+			return go;
+		return go.GetComponent(type);
+	}
+
+	static string Click(GameObject go)
+	{
+		Button button = go.GetComponent<Button>();
+		if (button == null)
+			return go.name + " is no button";
+		if (!go.activeInHierarchy || !button.enabled || !button.interactable)
+			return go.name + " can't be clicked now";
+		button.onClick.Invoke();
+		Host.Step(0f);
+		return "clicked " + go.name;
+	}
+
+	static string Drop(GameObject dragged, GameObject target)
+	{
+		PointerEventData data = new PointerEventData(null);
+		data.pointerDrag = dragged;
+		data.pointerEnter = target;
+		foreach (IDropHandler handler in target.GetComponents<IDropHandler>())
+			handler.OnDrop(data);
+		foreach (IEndDragHandler handler in dragged.GetComponents<IEndDragHandler>())
+			handler.OnEndDrag(data);
+		Host.Step(0f);
+		return "dropped " + dragged.name + " on " + target.name;
+	}
+
+	static string Show(GameObject root)
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (GameObject go in root != null ? new[] { root } : Host.Roots.ToArray())
+			Show(go.transform, sb);
+		return sb.Length > 0 ? sb.ToString().TrimEnd('\n') : "nothing shown";
+	}
+
+	static void Show(Transform t, StringBuilder sb)
+	{
+		if (!t.gameObject.activeInHierarchy)
+			return;
+		Text text = t.GetComponent<Text>();
+		if (text != null && text.enabled)
+			sb.Append(t.name).Append(": \"").Append(text.text).Append("\"\n");
+		Image image = t.GetComponent<Image>();
+		if (image != null && image.enabled && image.sprite != null)
+			sb.Append(t.name).Append(": [").Append(image.sprite.name).Append(image.fillAmount < 1f ? "] fill " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "]").Append('\n');
+		foreach (Transform child in t)
+			Show(child, sb);
+	}
+}

@@ -1,0 +1,74 @@
+// Stand-in for UnityEngine's built-in components: Camera, Animator, Animation, AudioSource, CanvasGroup, Canvas, 2D colliders, SkinnedMeshRenderer. They only keep what they were asked.
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+		public static Camera main
+		{
+			get
+			{
+				foreach (var go in Host.all)
+					if (!go.prefab && !go.destroyed && go.tag == "MainCamera" && go.activeInHierarchy)
+					{
+						var c = go.GetComponent<Camera>();
+						if (!(c is null)) return c;
+					}
+				return null;
+			}
+		}
+		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
+	}
+
+	public class Animator : Behaviour
+	{
+		public Avatar avatar;
+		public string LastPlayed = "";
+		System.Collections.Generic.Dictionary<string, bool> bools = new System.Collections.Generic.Dictionary<string, bool>();
+		public void Play(string stateName) { LastPlayed = stateName; }
+		public void SetBool(string name, bool value) { bools[name] = value; }
+		public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
+	}
+
+	public class Animation : Behaviour
+	{
+		public string LastPlayed;
+		public int PlayCount;
+		public bool Play() { LastPlayed = ""; PlayCount++; return true; }
+		public bool Play(string animation) { LastPlayed = animation; PlayCount++; return true; }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public AudioClip LastPlayed;
+		public void Play() { LastPlayed = clip; }
+		public void PlayOneShot(AudioClip clip) { LastPlayed = clip; }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { LastPlayed = clip; }
+	}
+
+	public class CanvasGroup : Behaviour
+	{
+		public float alpha = 1f;
+	}
+
+	public class Canvas : Behaviour { }
+
+	public class SkinnedMeshRenderer : Component
+	{
+		public Material material;
+	}
+
+	public class Collider2D : Behaviour { }
+
+	public class BoxCollider2D : Collider2D
+	{
+		public Vector2 size = Vector2.one;
+	}
+
+	public class Collision2D
+	{
+		public Collider2D collider;
+		public GameObject gameObject { get { return collider.gameObject; } }
+	}
+}
