@@ -7,10 +7,18 @@ using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static class Commands
 {
+	/// <summary>Loads the menu scene and lets its first second run, as the engine does on load.</summary>
+	public static void StartMenu()
+	{
+		MenuScene.Build();
+		Host.Run(1f);
+	}
+
 	public static string Run(string line)
 	{
 		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -29,6 +37,10 @@ public static class Commands
 				return "waited " + words[1] + " s";
 			case "show":
 				return Show(words.Length > 1 ? Need(words, 1) : null);
+			case "reload":
+				Host.Reset();
+				StartMenu();
+				return "menu scene loaded again";
 			default:
 				return "unknown command: " + words[0];
 			}
@@ -43,10 +55,18 @@ public static class Commands
 
 	static GameObject Need(string[] words, int i)
 	{
-		GameObject go = Host.Find(words[i]);
-		if (go == null)
-			throw new ArgumentException("no object named " + words[i]);
-		return go;
+		return Find(words[i]);
+	}
+
+	/// <summary>"Name" is the first object of that name, "Name#k" the k-th (from 0).</summary>
+	static GameObject Find(string name)
+	{
+		string[] parts = name.Split('#');
+		var found = Host.FindAll(parts[0]);
+		int k = parts.Length > 1 ? int.Parse(parts[1]) : 0;
+		if (k >= found.Count)
+			throw new ArgumentException("no object named " + name);
+		return found[k];
 	}
 
 	static string Call(GameObject go, string method, string[] args)
@@ -70,6 +90,16 @@ public static class Commands
 				return "called " + c.GetType().Name + "." + method + (result == null || result is System.Collections.IEnumerator ? "" : " -> " + result);
 			}
 		}
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			FieldInfo field = c.GetType().GetField(method);
+			if (field != null && args.Length == 1)
+			{
+				field.SetValue(c, Convert(args[0], field.FieldType));
+				Host.Step(0f);
+				return "set " + c.GetType().Name + "." + method + " = " + args[0];
+			}
+		}
 		return "no method " + method + " with " + args.Length + " arguments on " + go.name;
 	}
 
@@ -83,9 +113,9 @@ public static class Commands
 			return bool.Parse(text);
 		if (type == typeof(string))
 			return text;
-		GameObject go = Host.Find(text);
-		if (go == null)
-			throw new ArgumentException("no object named " + text);
+		if (type == typeof(int[]))
+			return text.Split(',').Select(int.Parse).ToArray();
+		GameObject go = Find(text);
 		if (type == typeof(GameObject))
 			return go;
 		return go.GetComponent(type);
@@ -121,6 +151,10 @@ public static class Commands
 		StringBuilder sb = new StringBuilder();
 		foreach (GameObject go in root != null ? new[] { root } : Host.Roots.ToArray())
 			Show(go.transform, sb);
+		if (root == null && Application.LastOpenedURL != null)
+			sb.Append("address opened: ").Append(Application.LastOpenedURL).Append('\n');
+		if (root == null && SceneManager.LastLoadedScene != null)
+			sb.Append("scene asked for: ").Append(SceneManager.LastLoadedScene).Append('\n');
 		return sb.Length > 0 ? sb.ToString().TrimEnd('\n') : "nothing shown";
 	}
 
@@ -134,6 +168,15 @@ public static class Commands
 		Image image = t.GetComponent<Image>();
 		if (image != null && image.enabled && image.sprite != null)
 			sb.Append(t.name).Append(": [").Append(image.sprite.name).Append(image.fillAmount < 1f ? "] fill " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "]").Append('\n');
+		Slider slider = t.GetComponent<Slider>();
+		if (slider != null)
+			sb.Append(t.name).Append(": value ").Append(slider.value.ToString("0.##", CultureInfo.InvariantCulture)).Append('\n');
+		AudioSource audio = t.GetComponent<AudioSource>();
+		if (audio != null)
+			sb.Append(t.name).Append(": volume ").Append(audio.volume.ToString("0.##", CultureInfo.InvariantCulture)).Append('\n');
+		Animator animator = t.GetComponent<Animator>();
+		if (animator != null)
+			sb.Append(t.name).Append(": screens on ").Append(string.Join(", ", animator.BoolsOn())).Append('\n');
 		foreach (Transform child in t)
 			Show(child, sb);
 	}

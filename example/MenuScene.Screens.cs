@@ -173,6 +173,7 @@ public static partial class MenuScene
 			er.anchorMin = new Vector2((k - 1) / 4f, 0);
 			er.anchorMax = new Vector2(k / 4f, 1);
 			er.sizeDelta = new Vector2(0, 0);
+			e.gameObject.AddComponent<Button>();
 			list.Childs[k] = e;
 		}
 
@@ -227,10 +228,20 @@ public static partial class MenuScene
 			Txt("ChallengeReward" + k + "Text", shower.Slots[k].transform);
 		}
 
-		// The four ladders
+		// The four ladders. Each opens (becomes active, so its Start runs) from its list entry, as
+		// the entry's button does in the game; active at load they would each overwrite
+		// DataSaver.ChallangeNumber before the menu reads it on the return from a challenge.
+		GameObject[] ladders = new GameObject[4];
 		for (int c = 0; c < 4; c++)
 		{
-			GameObject chGo = UI("Challenge" + c, screen);
+			GameObject chGo = UI("Challenge" + c, screen, false);
+			ladders[c] = chGo;
+			int chosen = c;
+			list.Childs[c + 1].GetComponent<Button>().onClick.AddListener(() => {
+				list.ActivateItem(chosen);
+				for (int l = 0; l < 4; l++)
+					ladders[l].SetActive(l == chosen);
+			});
 			ChallangeData ch = chGo.AddComponent<ChallangeData>();
 			ch.challangeNumber = c;
 			Ladder(ch, c);

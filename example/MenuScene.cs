@@ -1,11 +1,12 @@
 // The main menu scene, built from the game's classes as the engine's scene file would hold it.
 //
-// Objects a user addresses with commands (call/click/drop/show take object names):
+// Objects a user addresses with commands (call/click/drop/show take object names; the first
+// word of a line is a screen, the rest are object names):
 //   Menu            DefaultMenuFunctions + DataSaver + MaterialManager: StartItemBuyProcess <item>,
 //                   ChangeAmount true|false, BuyProcess, DoConversion, ChangeNameClicked,
 //                   ChangeNameConfirmed, ChangePicture <n>, AchievementDataUpdate <n>,
 //                   CollectAchievement, SfxData true|false, AfterFightRewards, StartLevelRewards,
-//                   GetStoryRewards, StartChallangesRewards, StartStamp, EnergyRemoval <fighter>,
+//                   StartChallangesRewards, StartStamp, UpdateItemsData, EnergyRemoval <fighter>,
 //                   FightersCallLastChild, UpdateOneChar <fighter>, StartUnlockingNewChars,
 //                   LoadMyScene, RateGame, SetGameMode <0-2>
 //   Coins, Diamonds, PlayerName, PlayerLevel, PlayerExp, PlayerExpBar, PlayerImage   top bar
@@ -19,12 +20,14 @@
 //   RewardsWindow   RewardsTitle, Reward0..4 (each StartCollect), CollectButton
 //   TimeReward      three-hour coin bonus (StartStamp, CollectReward), TimeRewardButton
 //   EnergyTimer     fighter energy timer (StartStamp <fighter>), EnergyClock, EnergyBar
-//   Fighters        FighterList (cards FighterCard0..27, each Select; card i shows fighter i until UpdateOneChar reuses the first locked card), FighterDetails, ModelHolder,
+//   Fighters        FighterList (cards FighterCard0..27, each Select; card i shows fighter i
+//                   until UpdateOneChar reuses the first locked card), FighterDetails, ModelHolder,
 //                   FighterLevels (LevelSystemChars: AddExp <exp> <fighter>)
 //   ChooseTeam      TeamSlots (SlotsUnlocker: CheckForChilds, SetTeam; open slots are renamed
 //                   "Slot" by the game), OwnedChars (entries named by fighter number "0", "1", ...;
 //                   Reset), DoneButton, StoryMap0..2
-//   Challenges      ChallengeList (ChallangesScript: ActivateItem <0-3>, GoBack),
+//   Challenges      ChallengeList (ChallangesScript: ActivateItem <0-3>, GoBack), its entries
+//                   ChallengeEntry1..4 (click: picks challenge 0..3 and opens its ladder),
 //                   Challenge0..3 (ChallangeData: UpdateFightData, SendRewardsData),
 //                   Challenge0Play..Challenge3Play, ChallengeFight (EnemyName, EnemyAtk, EnemyHp,
 //                   Difficulty: UpdateDifficulty), ChallengeRewards (RewardsShower: SendTip <slot>)
@@ -32,7 +35,8 @@
 //                   CheckOrSetRewards, SendTip <n>), SurvivalEnemies, SurvivalBack, SurvivalPlay
 //   Roulette        Tickets (TicketSpawner; tickets are "Ticket(Clone)"), DropZone, Wheel
 //                   (RouletteScript: ClickButton), SpinButton, Needle, PrizeWindow (PrizeMessage)
-//   Consumables     one "Consumible(Clone)" icon per owned item
+//   Consumables     one "Consumible(Clone)" icon per owned item (ResetItems rebuilds them)
+//   FightButton     click: LoadMyScene
 //   InApps          InAppsController: PurchaseItem <id>, Price0..7
 //   Tip             TipScript: SetTip <text>; TipMessage, TicketTipMessage
 //   LoadingScreen   shown by LoadMyScene

@@ -6,9 +6,8 @@ public static class Program
 {
 	public static void Main()
 	{
-		MenuScene.Build();
-		UnityEngine.Host.Run(1f);
-		Console.WriteLine("Main menu started. Commands: call, click, drop, wait, show, quit.");
+		Commands.StartMenu();
+		Console.WriteLine("Main menu started. Commands: call, click, drop, wait, show, reload, quit.");
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

@@ -27,6 +27,7 @@ namespace UnityEngine
 		public void Play(string stateName) { LastPlayed = stateName; }
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
+		public System.Collections.Generic.IEnumerable<string> BoolsOn() { foreach (var b in bools) if (b.Value) yield return b.Key; }
 	}
 
 	public class Animation : Behaviour
@@ -44,7 +45,8 @@ namespace UnityEngine
 		public AudioClip LastPlayed;
 		public void Play() { LastPlayed = clip; }
 		public void PlayOneShot(AudioClip clip) { LastPlayed = clip; }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { LastPlayed = clip; }
+		public float LastVolumeScale = 1f;
+		public void PlayOneShot(AudioClip clip, float volumeScale) { LastPlayed = clip; LastVolumeScale = volumeScale; }
 	}
 
 	public class CanvasGroup : Behaviour

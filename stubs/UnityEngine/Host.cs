@@ -18,10 +18,12 @@ namespace UnityEngine
 		internal static bool inStep, inEndOfFrame;
 		static float fixedAcc;
 		static Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+		/// <summary>Errors that scripts threw inside the loop, caught and logged as the engine does.</summary>
+		public static List<Exception> Errors = new List<Exception>();
 
 		public static void Reset()
 		{
-			all.Clear(); coroutines.Clear(); pending.Clear();
+			all.Clear(); coroutines.Clear(); pending.Clear(); Errors.Clear();
 			frame = 0; fixedAcc = 0; Time.time = 0; Time.deltaTime = 0;
 			Input.Reset();
 			Application.LastOpenedURL = null;

@@ -34,7 +34,7 @@ namespace UnityEngine
 		public static void Log(object message) { Console.Out.WriteLine("[Log] " + message); }
 		public static void LogWarning(object message) { Console.Out.WriteLine("[Warning] " + message); }
 		public static void LogError(object message) { Console.Out.WriteLine("[Error] " + message); }
-		public static void LogException(Exception e) { Console.Out.WriteLine("[Exception] " + e); }
+		public static void LogException(Exception e) { Host.Errors.Add(e); Console.Out.WriteLine("[Exception] " + e); }
 	}
 
 	public enum KeyCode { None = 0, B = 98 }
