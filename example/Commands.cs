@@ -92,12 +92,35 @@ public static class Commands
 		}
 		foreach (Component c in go.GetComponents<Component>())
 		{
-			FieldInfo field = c.GetType().GetField(method);
-			if (field != null && args.Length == 1)
+			// A field path such as GeneralInfo.TutPhase or ChallangesInfo.ChallangeProgress.0 reaches
+			// the saved data that the fight scene writes before the menu loads again.
+			object owner = c;
+			string[] path = method.Split('.');
+			for (int i = 0; owner != null && args.Length == 1; i++)
 			{
-				field.SetValue(c, Convert(args[0], field.FieldType));
-				Host.Step(0f);
-				return "set " + c.GetType().Name + "." + method + " = " + args[0];
+				if (owner is Array array)
+				{
+					int index = int.Parse(path[i]);
+					if (i == path.Length - 1)
+						array.SetValue(Convert(args[0], array.GetType().GetElementType()), index);
+					else
+						owner = array.GetValue(index);
+				}
+				else
+				{
+					FieldInfo field = owner.GetType().GetField(path[i]);
+					if (field == null)
+						break;
+					if (i == path.Length - 1)
+						field.SetValue(field.IsStatic ? null : owner, Convert(args[0], field.FieldType));
+					else
+						owner = field.GetValue(field.IsStatic ? null : owner);
+				}
+				if (i == path.Length - 1)
+				{
+					Host.Step(0f);
+					return "set " + c.GetType().Name + "." + method + " = " + args[0];
+				}
 			}
 		}
 		return "no method " + method + " with " + args.Length + " arguments on " + go.name;
@@ -113,6 +136,8 @@ public static class Commands
 			return bool.Parse(text);
 		if (type == typeof(string))
 			return text;
+		if (type.IsEnum)
+			return Enum.Parse(type, text);
 		if (type == typeof(int[]))
 			return text.Split(',').Select(int.Parse).ToArray();
 		GameObject go = Find(text);
