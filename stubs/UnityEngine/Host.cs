@@ -1,4 +1,4 @@
-// Stand-in for the engine's player loop: scene registry, lifecycle messages, frames, coroutines and deferred Destroy (host API in /tmp/host-api.md).
+// Stand-in for the engine's player loop: scene registry, lifecycle messages, frames, coroutines and deferred Destroy; the host side that example/ drives.
 using System;
 using System.Collections;
 using System.Collections.Generic;
