@@ -27,16 +27,16 @@ public static class Commands
 			switch (words[0])
 			{
 			case "call":
-				return Call(Need(words, 1), words[2], words.Skip(3).ToArray());
+				return Call(Find(words[1]), words[2], words.Skip(3).ToArray());
 			case "click":
-				return Click(Need(words, 1));
+				return Click(Find(words[1]));
 			case "drop":
-				return Drop(Need(words, 1), Need(words, 2));
+				return Drop(Find(words[1]), Find(words[2]));
 			case "wait":
 				Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
 				return "waited " + words[1] + " s";
 			case "show":
-				return Show(words.Length > 1 ? Need(words, 1) : null);
+				return Show(words.Length > 1 ? Find(words[1]) : null);
 			case "reload":
 				Host.Reset();
 				StartMenu();
@@ -51,11 +51,6 @@ public static class Commands
 				e = e.InnerException;
 			return "error: " + e.GetType().Name + ": " + e.Message;
 		}
-	}
-
-	static GameObject Need(string[] words, int i)
-	{
-		return Find(words[i]);
 	}
 
 	/// <summary>"Name" is the first object of that name, "Name#k" the k-th (from 0).</summary>
@@ -90,40 +85,42 @@ public static class Commands
 				return "called " + c.GetType().Name + "." + method + (result == null || result is System.Collections.IEnumerator ? "" : " -> " + result);
 			}
 		}
-		foreach (Component c in go.GetComponents<Component>())
-		{
-			// A field path such as GeneralInfo.TutPhase or ChallangesInfo.ChallangeProgress.0 reaches
-			// the saved data that the fight scene writes before the menu loads again.
-			object owner = c;
-			string[] path = method.Split('.');
-			for (int i = 0; owner != null && args.Length == 1; i++)
-			{
-				if (owner is Array array)
-				{
-					int index = int.Parse(path[i]);
-					if (i == path.Length - 1)
-						array.SetValue(Convert(args[0], array.GetType().GetElementType()), index);
-					else
-						owner = array.GetValue(index);
-				}
-				else
-				{
-					FieldInfo field = owner.GetType().GetField(path[i]);
-					if (field == null)
-						break;
-					if (i == path.Length - 1)
-						field.SetValue(field.IsStatic ? null : owner, Convert(args[0], field.FieldType));
-					else
-						owner = field.GetValue(field.IsStatic ? null : owner);
-				}
-				if (i == path.Length - 1)
+		if (args.Length == 1)
+			foreach (Component c in go.GetComponents<Component>())
+				if (SetField(c, method.Split('.'), args[0]))
 				{
 					Host.Step(0f);
 					return "set " + c.GetType().Name + "." + method + " = " + args[0];
 				}
-			}
-		}
 		return "no method " + method + " with " + args.Length + " arguments on " + go.name;
+	}
+
+	/// <summary>Sets a field, or a field path such as GeneralInfo.TutPhase or
+	/// ChallangesInfo.ChallangeProgress.0: the saved data that the fight scene writes before the menu
+	/// loads again. False when the path names no field.</summary>
+	static bool SetField(object owner, string[] path, string value)
+	{
+		for (int i = 0; i < path.Length; i++)
+		{
+			bool last = i == path.Length - 1;
+			if (owner is Array array)
+			{
+				int index = int.Parse(path[i]);
+				if (last)
+					array.SetValue(Convert(value, array.GetType().GetElementType()), index);
+				else
+					owner = array.GetValue(index);
+				continue;
+			}
+			FieldInfo field = owner == null ? null : owner.GetType().GetField(path[i]);
+			if (field == null)
+				return false;
+			if (last)
+				field.SetValue(owner, Convert(value, field.FieldType));
+			else
+				owner = field.GetValue(owner);
+		}
+		return true;
 	}
 
 	static object Convert(string text, Type type)

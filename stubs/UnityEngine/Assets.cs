@@ -5,13 +5,11 @@ namespace UnityEngine
 	{
 		public Sprite() { }
 		public Sprite(string name) { this.name = name; }
-		public static Sprite Create(string name) { return new Sprite(name); }
 	}
 	public class Texture2D : Object
 	{
 		public Texture2D() { }
 		public Texture2D(string name) { this.name = name; }
-		public Texture2D(int width, int height) { }
 	}
 	public class Material : Object
 	{

@@ -17,8 +17,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 		internal virtual bool isOn { get { return true; } }
 	}
 
@@ -31,7 +29,6 @@ namespace UnityEngine
 			set { if (enabledFlag == value) return; enabledFlag = value; if (!Host.Loading && !(go is null)) Host.Refresh(go); }
 		}
 		internal override bool isOn { get { return enabledFlag; } }
-		public bool isActiveAndEnabled { get { return enabledFlag && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -43,7 +40,6 @@ namespace UnityEngine
 			co.Advance();
 			return co;
 		}
-		public void StopCoroutine(Coroutine co) { if (!(co is null)) co.done = true; }
 		public void StopAllCoroutines() { foreach (var co in Host.coroutines) if (co.owner == this) co.done = true; }
 		public static void print(object message) { Debug.Log(message); }
 	}

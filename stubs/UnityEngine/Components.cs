@@ -26,7 +26,6 @@ namespace UnityEngine
 		System.Collections.Generic.Dictionary<string, bool> bools = new System.Collections.Generic.Dictionary<string, bool>();
 		public void Play(string stateName) { LastPlayed = stateName; }
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
 		public System.Collections.Generic.IEnumerable<string> BoolsOn() { foreach (var b in bools) if (b.Value) yield return b.Key; }
 	}
 
@@ -44,7 +43,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public AudioClip LastPlayed;
 		public void Play() { LastPlayed = clip; }
-		public void PlayOneShot(AudioClip clip) { LastPlayed = clip; }
 		public float LastVolumeScale = 1f;
 		public void PlayOneShot(AudioClip clip, float volumeScale) { LastPlayed = clip; LastVolumeScale = volumeScale; }
 	}
@@ -68,9 +66,5 @@ namespace UnityEngine
 		public Vector2 size = Vector2.one;
 	}
 
-	public class Collision2D
-	{
-		public Collider2D collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
-	}
+	public class Collision2D { }
 }

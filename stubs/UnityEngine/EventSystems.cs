@@ -7,13 +7,9 @@ namespace UnityEngine.EventSystems
 	{
 		public GameObject pointerDrag;
 		public GameObject pointerEnter;
-		public Vector2 position;
 		public PointerEventData(EventSystem eventSystem) { }
 	}
 
-	public interface IEventSystemHandler { }
-	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-	public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
+	public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
+	public interface IDropHandler { void OnDrop(PointerEventData eventData); }
 }

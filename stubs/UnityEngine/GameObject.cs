@@ -67,33 +67,20 @@ namespace UnityEngine
 			foreach (var c in components) if (c is T x) list.Add(x);
 			return list.ToArray();
 		}
-		public T GetComponentInChildren<T>() { return (T)(object)FindInChildren(typeof(T), false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)FindInChildren(typeof(T), includeInactive); }
-		internal Component FindInChildren(Type type, bool includeInactive)
+		public T GetComponentInChildren<T>() { return (T)(object)FindInChildren(typeof(T)); }
+		internal Component FindInChildren(Type type)
 		{
-			if (includeInactive || activeInHierarchy)
+			if (activeInHierarchy)
 			{
 				var c = GetComponent(type);
 				if (!(c is null)) return c;
 			}
 			foreach (var ch in children)
 			{
-				var c = ch.FindInChildren(type, includeInactive);
+				var c = ch.FindInChildren(type);
 				if (!(c is null)) return c;
 			}
 			return null;
-		}
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			Collect(list, includeInactive);
-			return list.ToArray();
-		}
-		void Collect<T>(List<T> list, bool includeInactive)
-		{
-			if (!includeInactive && !activeInHierarchy) return;
-			foreach (var c in components) if (c is T x) list.Add(x);
-			foreach (var ch in children) ch.Collect(list, includeInactive);
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static Action OnFixedStep;
 		internal static List<GameObject> all = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
-		static List<KeyValuePair<Object, float>> pending = new List<KeyValuePair<Object, float>>();
+		static List<Object> pending = new List<Object>();
 		internal static int frame;
 		internal static bool inStep, inEndOfFrame;
 		static float fixedAcc;
@@ -157,8 +157,8 @@ namespace UnityEngine
 			inEndOfFrame = true;
 			RunCoroutines(true);
 			inEndOfFrame = false;
-			for (int i = 0; i < pending.Count; i++)
-				if (pending[i].Value <= Time.time + 1e-5f) { var o = pending[i].Key; pending.RemoveAt(i--); Remove(o); }
+			foreach (var o in pending.ToArray()) Remove(o);
+			pending.Clear();
 			inStep = false;
 		}
 
@@ -180,10 +180,9 @@ namespace UnityEngine
 			coroutines.RemoveAll(co => co.done);
 		}
 
-		internal static void QueueDestroy(Object obj, float t)
+		internal static void QueueDestroy(Object obj)
 		{
-			if (obj is null) return;
-			pending.Add(new KeyValuePair<Object, float>(obj, t > 0 ? Time.time + t : float.MinValue));
+			if (!(obj is null)) pending.Add(obj);
 		}
 
 		static void Remove(Object obj)

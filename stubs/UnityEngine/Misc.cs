@@ -32,20 +32,14 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Out.WriteLine("[Log] " + message); }
-		public static void LogWarning(object message) { Console.Out.WriteLine("[Warning] " + message); }
-		public static void LogError(object message) { Console.Out.WriteLine("[Error] " + message); }
 		public static void LogException(Exception e) { Host.Errors.Add(e); Console.Out.WriteLine("[Exception] " + e); }
 	}
 
 	public enum KeyCode { None = 0, B = 98 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
-		public Vector2 position;
 		public Vector2 deltaPosition;
-		public TouchPhase phase;
 	}
 
 	public static class Input
@@ -54,11 +48,7 @@ namespace UnityEngine
 		public static int touchCount;
 		static List<Touch> touches = new List<Touch>();
 		static HashSet<KeyCode> keys = new HashSet<KeyCode>();
-		public static void SetTouch(Touch t)
-		{
-			int i = touches.FindIndex(x => x.fingerId == t.fingerId);
-			if (i >= 0) touches[i] = t; else touches.Add(t);
-		}
+		public static void SetTouch(Touch t) { touches.Add(t); }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static void SetKey(KeyCode k, bool down) { if (down) keys.Add(k); else keys.Remove(k); }
 		public static bool GetKey(KeyCode k) { return keys.Contains(k); }

@@ -99,7 +99,6 @@ namespace UnityEngine
 			return d;
 		}
 
-		public static void Destroy(Object obj) { Host.QueueDestroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { Host.QueueDestroy(obj, t); }
+		public static void Destroy(Object obj) { Host.QueueDestroy(obj); }
 	}
 }

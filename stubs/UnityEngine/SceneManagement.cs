@@ -4,7 +4,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 	}
 }
 
@@ -14,6 +13,5 @@ namespace UnityEngine.SceneManagement
 	{
 		public static string LastLoadedScene;
 		public static AsyncOperation LoadSceneAsync(string sceneName) { LastLoadedScene = sceneName; return new AsyncOperation(); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { LastLoadedScene = sceneBuildIndex.ToString(); return new AsyncOperation(); }
 	}
 }

@@ -13,9 +13,7 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return go.parent is null ? null : go.parent.transform; }
-			set { SetParent(value, true); }
 		}
-		public Transform root { get { var t = this; while (!(t.go.parent is null)) t = t.go.parent.transform; return t; } }
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
@@ -29,10 +27,7 @@ namespace UnityEngine
 
 		public int childCount { get { return go.children.Count; } }
 		public Transform GetChild(int index) { return go.children[index].transform; }
-		public Transform Find(string n) { foreach (var c in go.children) if (c.name == n) return c.transform; return null; }
-		public Transform FindChild(string n) { return Find(n); }
-		public int GetSiblingIndex() { return go.parent is null ? 0 : go.parent.children.IndexOf(go); }
-		public void SetAsLastSibling() { if (!(go.parent is null)) { go.parent.children.Remove(go); go.parent.children.Add(go); } }
+		public Transform FindChild(string n) { foreach (var c in go.children) if (c.name == n) return c.transform; return null; }
 		public IEnumerator GetEnumerator()
 		{
 			var snapshot = new List<Transform>();

@@ -14,7 +14,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
 		internal override UnityEventBase CloneRemapped(Dictionary<Object, Object> map)
@@ -56,8 +55,7 @@ namespace UnityEngine.UI
 		public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 		public bool interactable = true;
-		Image targetImage;
-		public Image image { get { return targetImage ?? GetComponent<Image>(); } set { targetImage = value; } }
+		public Image image { get { return GetComponent<Image>(); } }
 	}
 
 	public class Slider : Behaviour
@@ -65,9 +63,5 @@ namespace UnityEngine.UI
 		public float value;
 	}
 
-	public class GridLayoutGroup : Behaviour
-	{
-		public Vector2 cellSize = new Vector2(100, 100);
-		public Vector2 spacing;
-	}
+	public class GridLayoutGroup : Behaviour { }
 }
