@@ -97,7 +97,8 @@ public static class Commands
 
 	/// <summary>Sets a field, or a field path such as GeneralInfo.TutPhase or
 	/// ChallangesInfo.ChallangeProgress.0: the saved data that the fight scene writes before the menu
-	/// loads again. False when the path names no field.</summary>
+	/// loads again. The last name may be a property (a slider's value, through its setter). False
+	/// when the path names no field.</summary>
 	static bool SetField(object owner, string[] path, string value)
 	{
 		for (int i = 0; i < path.Length; i++)
@@ -113,9 +114,12 @@ public static class Commands
 				continue;
 			}
 			FieldInfo field = owner == null ? null : owner.GetType().GetField(path[i]);
-			if (field == null)
+			PropertyInfo property = owner == null || !last ? null : owner.GetType().GetProperty(path[i]);
+			if (field == null && property == null)
 				return false;
-			if (last)
+			if (last && field == null)
+				property.SetValue(owner, Convert(value, property.PropertyType));
+			else if (last)
 				field.SetValue(owner, Convert(value, field.FieldType));
 			else
 				owner = field.GetValue(owner);

@@ -96,13 +96,16 @@ public static partial class MenuScene
 			data.DefaultBg = defaultBg;
 			data.DefFunctions = menu;
 			data.Materialz = new[] { materials.EnemyFace, materials.EnemyEquip };
+			card.GetComponent<Button>().onClick.AddListener(data.Select);
 		}
 	}
 
-	/// <summary>Team chooser: TeamSlots (child 0 of ChooseTeam) and OwnedChars (child 1).</summary>
+	/// <summary>Team chooser: TeamSlots (child 0 of ChooseTeam) and OwnedChars (child 1). The screen
+	/// is shown while the screens' ChoseTeam bool is on, so its list is built when it opens.</summary>
 	static OwnedCharsSpawner BuildTeam(Transform root, DefaultMenuFunctions menu, CharactersMainData chars, TipScript tip, TutorialScript tutorial)
 	{
-		Transform team = UI("ChooseTeam", root).transform;
+		Transform team = UI("ChooseTeam", root, false).transform;
+		menu.MotorAnimations.GetComponent<Animator>().Shows["ChoseTeam"] = team.gameObject;
 		GameObject slotsGo = UI("TeamSlots", team);
 		SlotsUnlocker unlocker = slotsGo.AddComponent<SlotsUnlocker>();
 		Transform[] slots = new Transform[5];
@@ -293,6 +296,8 @@ public static partial class MenuScene
 		GameObject screen = UI("SurvivalPanel", root);
 		SurvivalScript survival = screen.AddComponent<SurvivalScript>();
 		menu.SurvivalScript = survival;
+		menu.SurvivalButton.onClick.AddListener(survival.CheckOrSetRewards);
+		menu.SurvivalButton.onClick.AddListener(survival.CheckStartSurvival);
 		Transform t = screen.transform;
 
 		GameObject enemies = UI("SurvivalEnemies", t);
@@ -392,6 +397,8 @@ public static partial class MenuScene
 		GameObject spin = Btn("SpinButton", screen, "SPIN").gameObject;
 		spin.AddComponent<Animation>();
 		wheel.StartButton = spin.GetComponent<Button>();
+		// Not clickable until a ticket is dropped in the zone (TicketSlotScript.OnDrop).
+		wheel.StartButton.interactable = false;
 		wheel.StartButton.onClick.AddListener(wheel.ClickButton);
 		wheel.ButtonStates = new[] { S("SpinIdle"), S("SpinStarting"), S("SpinStop"), S("SpinStopping"), S("SpinDone") };
 		wheel.Fakes = Sprites("Fake", 4);

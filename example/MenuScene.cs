@@ -23,7 +23,8 @@
 //   Fighters        FighterList (cards FighterCard0..27, each Select; card i shows fighter i
 //                   until UpdateOneChar reuses the first locked card), FighterDetails, ModelHolder,
 //                   FighterLevels (LevelSystemChars: AddExp <exp> <fighter>)
-//   ChooseTeam      TeamSlots (SlotsUnlocker: CheckForChilds, SetTeam; open slots are renamed
+//   ChooseTeam      shown while MenuScreens' ChoseTeam is on (MenuScreens CallAnimationBool ChoseTeam);
+//                   TeamSlots (SlotsUnlocker: CheckForChilds, SetTeam; open slots are renamed
 //                   "Slot" by the game), OwnedChars (entries named by fighter number "0", "1", ...;
 //                   Reset), DoneButton, StoryMap0..2
 //   Challenges      ChallengeList (ChallangesScript: ActivateItem <0-3>, GoBack), its entries
@@ -231,6 +232,8 @@ public static partial class MenuScene
 		}
 		menu.MusicSlider = UI("MusicSlider", profile, false).AddComponent<Slider>();
 		menu.SoundsSlider = UI("SoundsSlider", profile, false).AddComponent<Slider>();
+		menu.MusicSlider.onValueChanged.AddListener(value => menu.SfxData(false));
+		menu.SoundsSlider.onValueChanged.AddListener(value => menu.SfxData(true));
 
 		// Achievements
 		Transform ach = UI("Achievements", root).transform;

@@ -1573,14 +1573,14 @@ public class DefaultMenuFunctions : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Inventory groups are health 0-3, resurrection 4-7, experience 8-13, energy 14-17, power-ups
+	/// Inventory groups are health 0-3, resurrection 4-7, energy 8-11, experience 12-17, power-ups
 	/// 18-26 and lottery tickets 27-32. UpdateShopItemsData uses the same groups.
 	/// </summary>
 	public void UpdateItemsData(){
 		HealthItemsText.text = "" + (DataSaver.Inventory [0] + DataSaver.Inventory [1] + DataSaver.Inventory [2] + DataSaver.Inventory [3]);
 		ResurrectionItemsText.text = "" + (DataSaver.Inventory [4] + DataSaver.Inventory [5] + DataSaver.Inventory [6] + DataSaver.Inventory [7]);
-		ExpItemsText.text = "" + (DataSaver.Inventory [8] + DataSaver.Inventory [9] + DataSaver.Inventory [10] + DataSaver.Inventory [11] + DataSaver.Inventory [12] + DataSaver.Inventory [13]);
-		EnergyItemsText.text = "" + (DataSaver.Inventory [14] + DataSaver.Inventory [15] + DataSaver.Inventory [16] + DataSaver.Inventory [17]);
+		ExpItemsText.text = "" + (DataSaver.Inventory [12] + DataSaver.Inventory [13] + DataSaver.Inventory [14] + DataSaver.Inventory [15] + DataSaver.Inventory [16] + DataSaver.Inventory [17]);
+		EnergyItemsText.text = "" + (DataSaver.Inventory [8] + DataSaver.Inventory [9] + DataSaver.Inventory [10] + DataSaver.Inventory [11]);
 		PowerUpsItemsText.text = "" + (DataSaver.Inventory [18] + DataSaver.Inventory [19] + DataSaver.Inventory [20] + DataSaver.Inventory [21] + DataSaver.Inventory [22] +
 		DataSaver.Inventory [23] + DataSaver.Inventory [24] + DataSaver.Inventory [25] + DataSaver.Inventory [26]);
 		LotteryItemsText.text = "" + (DataSaver.Inventory [27] + DataSaver.Inventory [28] + DataSaver.Inventory [29] + DataSaver.Inventory [30] + DataSaver.Inventory [31] + DataSaver.Inventory [32]);
@@ -1589,8 +1589,8 @@ public class DefaultMenuFunctions : MonoBehaviour
 	public void UpdateShopItemsData(){
 		SHealthItemsText.text = "" + (DataSaver.Inventory [0] + DataSaver.Inventory [1] + DataSaver.Inventory [2] + DataSaver.Inventory [3]);
 		SResurrectionItemsText.text = "" + (DataSaver.Inventory [4] + DataSaver.Inventory [5] + DataSaver.Inventory [6] + DataSaver.Inventory [7]);
-		SExpItemsText.text = "" + (DataSaver.Inventory [8] + DataSaver.Inventory [9] + DataSaver.Inventory [10] + DataSaver.Inventory [11] + DataSaver.Inventory [12] + DataSaver.Inventory [13]);
-		SEnergyItemsText.text = "" + (DataSaver.Inventory [14] + DataSaver.Inventory [15] + DataSaver.Inventory [16] + DataSaver.Inventory [17]);
+		SExpItemsText.text = "" + (DataSaver.Inventory [12] + DataSaver.Inventory [13] + DataSaver.Inventory [14] + DataSaver.Inventory [15] + DataSaver.Inventory [16] + DataSaver.Inventory [17]);
+		SEnergyItemsText.text = "" + (DataSaver.Inventory [8] + DataSaver.Inventory [9] + DataSaver.Inventory [10] + DataSaver.Inventory [11]);
 		SPowerUpsItemsText.text = "" + (DataSaver.Inventory [18] + DataSaver.Inventory [19] + DataSaver.Inventory [20] + DataSaver.Inventory [21] + DataSaver.Inventory [22] +
 		DataSaver.Inventory [23] + DataSaver.Inventory [24] + DataSaver.Inventory [25] + DataSaver.Inventory [26]);
 		SLotteryItemsText.text = "" + (DataSaver.Inventory [27] + DataSaver.Inventory [28] + DataSaver.Inventory [29] + DataSaver.Inventory [30] + DataSaver.Inventory [31] + DataSaver.Inventory [32]);

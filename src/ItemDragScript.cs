@@ -17,7 +17,7 @@ public class ItemDragScript : MonoBehaviour, IEndDragHandler {
 			return;
 		}
 		GameObject target = eventData.pointerEnter;
-		if (target != null && target.transform.parent.GetComponent<SlotsUnlocker> () != null) {
+		if (target != null && target.transform.parent != null && target.transform.parent.GetComponent<SlotsUnlocker> () != null) {
 			if (!target.transform.GetChild (0).gameObject.activeInHierarchy && target.transform.childCount == 1) {
 				transform.SetParent (target.transform);
 				target.transform.parent.GetComponent<SlotsUnlocker> ().CheckForChilds ();

@@ -12,13 +12,15 @@ public class TicketSlotScript : MonoBehaviour, IDropHandler {
 
 	/// <summary>
 	/// Only an empty zone takes a ticket. The ticket's prizes are handed to the wheel, which then
-	/// shows them.
+	/// shows them, and the wheel's spin button is made ready.
 	/// </summary>
 	public void OnDrop(PointerEventData eventData){
 		if (transform.childCount == 0) {
 			eventData.pointerDrag.transform.SetParent (transform);
 			Roulette.ItemTypes = eventData.pointerDrag.GetComponent<TicketDragScript> ().itemTypes;
 			Roulette.StartItems ();
+			Roulette.StartButton.interactable = true;
+			Roulette.StartButton.image.sprite = Roulette.ButtonStates [0];
 		}
 	}
 

@@ -81,6 +81,16 @@ public class MenuJobTests : MenuTest
 		Run("call Menu BuyProcess");
 		Assert.Equal(5, Info.Diamonds);
 		Assert.Equal(4, Host.FindAll("Ticket(Clone)").Count);
+
+		Info.Coins = 100;
+		Info.Diamonds = 40;
+		Run("call Menu StartItemBuyProcess 9");
+		Run("click BuyButton");
+		Run("call Menu StartItemBuyProcess 14");
+		Run("click PlusButton");
+		Run("click BuyButton");
+		Assert.Contains("ExpItems: \"2\"\nEnergyItems: \"1\"", Run("show Inventory"));
+		Assert.Contains("ShopExpItems: \"2\"\nShopEnergyItems: \"1\"", Run("show Shop"));
 	}
 
 	[Fact]
@@ -119,9 +129,10 @@ public class MenuJobTests : MenuTest
 	{
 		StartMenu();
 		Run("call SoundsSlider value 0.5");
-		Run("call Menu SfxData true");
 		Run("call MusicSlider value 0.3");
-		Run("call Menu SfxData false");
+		Assert.Equal("Music: volume 0.3", Run("show Music"));
+		Run("call Menu SaveData");
+		Run("reload");
 		Assert.Equal("Music: volume 0.3", Run("show Music"));
 		Get<SfxManager>("Main Camera").PlayDesiredSound(2, 1f, false);
 		Assert.Equal(0.5f, Get<AudioSource>("Main Camera").LastVolumeScale);

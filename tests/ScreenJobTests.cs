@@ -38,7 +38,7 @@ public class ScreenJobTests : ScreenTest
 	public void FightersScreenShowsDetailsModelAndTurns()
 	{
 		StartMenu();
-		Run("call FighterCard0 Select");
+		Run("click FighterCard0");
 		string details = Run("show FighterDetails");
 		foreach (string s in new[] { "FighterName: \"Akira\"", "FighterAtk: \"360\"", "FighterHp: \"3.6k\"", "FighterExpText: \"0/1000\"" })
 			Assert.Contains(s, details);
@@ -86,7 +86,8 @@ public class ScreenJobTests : ScreenTest
 	public void TeamIsChosenSavedForStoryAndBusyFightersGreyed()
 	{
 		StartMenu();
-		Run("call OwnedChars Reset");
+		Run("call MenuScreens CallAnimationBool ChoseTeam");
+		Assert.Contains("CharEntryAtkText: \"360\"\nCharEntryHpText: \"3600\"", Run("show 0"));
 		Run("call Menu SetGameMode 0");
 		Run("drop 0 Slot#0");
 		Run("drop 1 Slot#1");
@@ -130,10 +131,10 @@ public class ScreenJobTests : ScreenTest
 	public void SurvivalStartsStopsIsLostAndBlocksExtras()
 	{
 		StartMenu();
-		Run("call SurvivalPanel CheckOrSetRewards");
-		Run("call SurvivalPanel CheckStartSurvival");
+		Run("click SurvivalButton");
 		Assert.Contains("screens on ChoseTeam", Run("show MenuScreens"));
 		string panel = Run("show SurvivalPanel");
+		Assert.Contains("SurvivalCircle: [ItemSmall" + DataSaver.SurvivalData.SurvivalRewards[0] + "]", panel);
 		Assert.Contains("SurvivalEnemy0: [FighterSmall" + DataSaver.SurvivalData.CharInt[0] + "]", panel);
 		Assert.Contains("SurvivalReward14Text: \"LEGENDARY TICKET\"", panel);
 		Assert.Contains("SurvivalCircleText: \"5\"", panel);
@@ -159,12 +160,18 @@ public class ScreenJobTests : ScreenTest
 	public void TicketOnWheelShowsPrizesAndSpinGrantsOne()
 	{
 		StartMenu();
+		Assert.EndsWith("can't be clicked now", Run("click SpinButton"));
 		string wheel = SpinTicket(77, (t, i) => t.isCoins[i] = true);
 		Assert.Equal(16, wheel.Split("[CoinsPrize]").Length - 1);
 		Assert.Contains("\"You have earned 77 COINS\"", Run("show PrizeMessage"));
 		Assert.Contains("Coins: \"77\"", Run("show Coins"));
 		Assert.Equal(2, DataSaver.Inventory[27]);
 		Assert.Equal(2, Host.FindAll("Ticket(Clone)").Count);
+		SpinTicket(5, (t, i) => t.isDiamonds[i] = true);
+		Assert.Contains("\"You have earned 5 DIAMONDS\"", Run("show PrizeMessage"));
+		Assert.Contains("Diamonds: \"5\"", Run("show Diamonds"));
+		Assert.Equal(1, DataSaver.Inventory[27]);
+		Assert.Single(Host.FindAll("Ticket(Clone)"));
 	}
 
 	[Fact]

@@ -194,9 +194,11 @@ public class ScreenRuleTests : ScreenTest
 	[InlineData("TeamSlot3", false, false)]
 	[InlineData("Slot#0", true, false)]
 	[InlineData("Slot#1", false, true)]
+	[InlineData("Canvas", false, false)]
 	public void TeamSlotRefusesLockedOccupiedOrDisabledEntry(string slot, bool occupied, bool disabled)
 	{
 		StartMenu();
+		Run("call MenuScreens CallAnimationBool ChoseTeam");
 		if (occupied)
 			Run("drop 0 Slot#0");
 		Host.Find("1").GetComponent<ItemDragScript>().enabled = !disabled;

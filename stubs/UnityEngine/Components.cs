@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's built-in components: Camera, Animator, Animation, AudioSource, CanvasGroup, Canvas, 2D colliders, SkinnedMeshRenderer. They only keep what they were asked.
+// Stand-in for UnityEngine's built-in components: Camera, Animator, Animation, AudioSource, CanvasGroup, Canvas, 2D colliders, SkinnedMeshRenderer. They only keep what they were asked; an Animator's bool also shows the screen its clips turn on.
 namespace UnityEngine
 {
 	public class Camera : Behaviour
@@ -24,8 +24,14 @@ namespace UnityEngine
 		public Avatar avatar;
 		public string LastPlayed = "";
 		System.Collections.Generic.Dictionary<string, bool> bools = new System.Collections.Generic.Dictionary<string, bool>();
+		/// <summary>The screen that a bool's clips turn active while the bool is on (set by the scene).</summary>
+		public System.Collections.Generic.Dictionary<string, GameObject> Shows = new System.Collections.Generic.Dictionary<string, GameObject>();
 		public void Play(string stateName) { LastPlayed = stateName; }
-		public void SetBool(string name, bool value) { bools[name] = value; }
+		public void SetBool(string name, bool value)
+		{
+			bools[name] = value;
+			if (Shows.TryGetValue(name, out var screen)) screen.SetActive(value);
+		}
 		public System.Collections.Generic.IEnumerable<string> BoolsOn() { foreach (var b in bools) if (b.Value) yield return b.Key; }
 	}
 

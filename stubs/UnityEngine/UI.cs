@@ -1,27 +1,33 @@
-// Stand-in for UnityEngine.UI and UnityEngine.Events: Graphic, Image, Text, Button (onClick listeners), Slider, GridLayoutGroup.
+// Stand-in for UnityEngine.UI and UnityEngine.Events: Graphic, Image, Text, Button (onClick listeners), Slider (onValueChanged listeners), GridLayoutGroup.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
 
 	public abstract class UnityEventBase
 	{
-		internal abstract UnityEventBase CloneRemapped(Dictionary<Object, Object> map);
+		internal List<System.Delegate> listeners = new List<System.Delegate>();
+		internal UnityEventBase CloneRemapped(Dictionary<Object, Object> map)
+		{
+			var copy = (UnityEventBase)System.Activator.CreateInstance(GetType());
+			foreach (var l in listeners) copy.listeners.Add(Object.Remap(l, map));
+			return copy;
+		}
 	}
 
 	public class UnityEvent : UnityEventBase
 	{
-		List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
-		public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
-		internal override UnityEventBase CloneRemapped(Dictionary<Object, Object> map)
-		{
-			var copy = (UnityEvent)System.Activator.CreateInstance(GetType());
-			foreach (var l in listeners) copy.listeners.Add((UnityAction)Object.Remap(l, map));
-			return copy;
-		}
+		public void Invoke() { foreach (UnityAction l in listeners.ToArray()) l(); }
+	}
+
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+		public void Invoke(T0 arg0) { foreach (UnityAction<T0> l in listeners.ToArray()) l(arg0); }
 	}
 }
 
@@ -60,7 +66,15 @@ namespace UnityEngine.UI
 
 	public class Slider : Behaviour
 	{
-		public float value;
+		public class SliderEvent : UnityEvent<float> { }
+		public SliderEvent onValueChanged = new SliderEvent();
+		float current;
+		/// <summary>A new value runs the onValueChanged listeners; the same value runs none.</summary>
+		public float value
+		{
+			get { return current; }
+			set { if (current == value) return; current = value; onValueChanged.Invoke(value); }
+		}
 	}
 
 	public class GridLayoutGroup : Behaviour { }
