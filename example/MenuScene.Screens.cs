@@ -113,8 +113,8 @@ public static partial class MenuScene
 		{
 			Image slot = Img("TeamSlot" + i, slotsGo.transform, S("TeamSlot"));
 			slot.color = new Color(0.5f, 0.5f, 0.5f, 1);
-			// Slot 0 is open from the start; SlotsUnlocker.Start opens the others up to ActiveCharSlots.
-			Img("Lock", slot.transform, S("Lock"), i > 0);
+			// SlotsUnlocker.Start opens the slots up to ActiveCharSlots.
+			Img("Lock", slot.transform, S("Lock"));
 			slots[i] = slot.transform;
 		}
 

@@ -50,7 +50,8 @@ public class ChallangesScript : MonoBehaviour {
                 // lowering.
                 if (Childs[0].rectTransform.anchoredPosition.y >= defaultHeight)
                 {
-                    animating = false;
+                    // A GoBack that came while rising lowers the entry straight away.
+                    animating = goingBack;
                     animForward = false;
                     oldItem = lastItem;
 
@@ -107,6 +108,11 @@ public class ChallangesScript : MonoBehaviour {
     }
     public void GoBack()
     {
+        // Nothing is raised before the first ActivateItem.
+        if (lastItem == 50)
+        {
+            return;
+        }
         animating = true;
         goingBack = true;
     }

@@ -151,9 +151,10 @@ public class DataSaver : MonoBehaviour {
             // The binder must be in place before Deserialize so that no other type is built from
             // the file.
             bf.Binder = new SaveFileBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/systemFileAZ.octo", FileMode.Open);
-            SaveManager data = (SaveManager)bf.Deserialize(file);
-            file.Close();
+            SaveManager data;
+            using (FileStream file = File.Open(Application.persistentDataPath + "/systemFileAZ.octo", FileMode.Open)) {
+                data = (SaveManager)bf.Deserialize(file);
+            }
 
             Inventory = data.inventory;
 

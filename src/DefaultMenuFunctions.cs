@@ -1515,11 +1515,10 @@ public class DefaultMenuFunctions : MonoBehaviour
 
 				int transformInDiamonds = 0;
 
-				// diamondValue is diamonds per coin. If the product has a fraction above its
-				// rounding, the rounded value is charged; otherwise one more is added. At 0.1, 31
-				// coins give 3.1, which costs 3 diamonds. 38 coins give 3.8, which rounds to 4 and
-				// is not above it, so the cost is 5.
-				if (coinsNeeded * diamondValue > Mathf.RoundToInt (coinsNeeded * diamondValue)) {
+				// diamondValue is diamonds per coin. As with the coins above, a product that rounds
+				// up is charged its rounding; otherwise one more is added. At 0.1, 31 coins give
+				// 3.1, which costs 4 diamonds, and 38 coins give 3.8, which also costs 4.
+				if (coinsNeeded * diamondValue < Mathf.RoundToInt (coinsNeeded * diamondValue)) {
 					transformInDiamonds = Mathf.RoundToInt (coinsNeeded * diamondValue);
 				} else {
 					transformInDiamonds = Mathf.RoundToInt (coinsNeeded * diamondValue) + 1;
@@ -1619,19 +1618,21 @@ public class DefaultMenuFunctions : MonoBehaviour
 		int ExpLevel = DataSaver.GeneralInfo.PlayerExp;
 		// Each entry is the experience for one step, and steps are consumed in order. With [100,
 		// 200, 400] and 350 experience, the level reaches 2 and the bar shows 50/400. Below the
-		// first entry, PlayerLevel and the level texts are left as they were.
+		// first entry, PlayerLevel and the level texts are left as they were. At the top level,
+		// with no next step, the bar is measured against the last entry.
 		for (int i = 0; i < RequiredExpToLevel.Length; i++) {
 			if (ExpLevel >= RequiredExpToLevel [i]) {
 				DataSaver.GeneralInfo.PlayerLevel = i + 1;
 				ExpLevel -= RequiredExpToLevel [i];
+				int nextStep = Mathf.Min (DataSaver.GeneralInfo.PlayerLevel, RequiredExpToLevel.Length - 1);
 			
 				LevelTextFighters.text = "LEVEL " + DataSaver.GeneralInfo.PlayerLevel;
-				ExpBarFighters.fillAmount = (float)Mathf.Abs (ExpLevel) / (float)RequiredExpToLevel [DataSaver.GeneralInfo.PlayerLevel];
-				ExpTextFighters.text = "" + Mathf.Abs (ExpLevel) + "/" + RequiredExpToLevel [DataSaver.GeneralInfo.PlayerLevel];
+				ExpBarFighters.fillAmount = (float)Mathf.Abs (ExpLevel) / (float)RequiredExpToLevel [nextStep];
+				ExpTextFighters.text = "" + Mathf.Abs (ExpLevel) + "/" + RequiredExpToLevel [nextStep];
 
 				PlayerLevel.text = "LEVEL " + DataSaver.GeneralInfo.PlayerLevel;
-				PlayerExp.text = "" + Mathf.Abs (ExpLevel) + "/" + RequiredExpToLevel [DataSaver.GeneralInfo.PlayerLevel];
-				PlayerExpBar.fillAmount = (float)Mathf.Abs (ExpLevel) / (float)RequiredExpToLevel [DataSaver.GeneralInfo.PlayerLevel];
+				PlayerExp.text = "" + Mathf.Abs (ExpLevel) + "/" + RequiredExpToLevel [nextStep];
+				PlayerExpBar.fillAmount = (float)Mathf.Abs (ExpLevel) / (float)RequiredExpToLevel [nextStep];
 			}
 		}
 
@@ -1762,10 +1763,12 @@ public class DefaultMenuFunctions : MonoBehaviour
 
 		}
 
-		// The rate window opens on every collection.
+		// The rate window opens on every collection. UpdateStartData moves the selection to the
+		// last achievement, so the collected one is selected again after it.
 		RateWindow.SetActive (true);
+		int collected = selectedAchievement;
 		UpdateStartData ();
-		AchievementDataUpdate (selectedAchievement);
+		AchievementDataUpdate (collected);
 
 	}
 

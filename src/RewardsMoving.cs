@@ -70,8 +70,9 @@ public class RewardsMoving : MonoBehaviour {
 			// frame rate.
 			GetComponent<CanvasGroup> ().alpha -= 0.05f;
 		}
-		// The destroyed flag stops Reset from being started twice before it runs.
-		if (GetComponent<CanvasGroup> ().alpha <= 0.1f && reached0 && !destroyed) {
+		// The destroyed flag stops Reset from being started twice before it runs. Reset waits
+		// for the reward to be credited, which a high frame rate fades out ahead of.
+		if (GetComponent<CanvasGroup> ().alpha <= 0.1f && reached0 && !destroyed && gaveRew) {
 			reached0 = false;
 			StartCoroutine (Reset());
 			destroyed = true;

@@ -19,11 +19,7 @@ public class SlotsUnlocker : MonoBehaviour {
             {
                 slot.name = "Slot";
                 slot.GetComponent<Image>().color = Color.white;
-                // Slot 0 keeps its Lock object active even when unlocked.
-                if (i > 0)//accept standard character
-                {
-                    slot.FindChild("Lock").gameObject.SetActive(false);
-                }
+                slot.FindChild("Lock").gameObject.SetActive(false);
             }
             i++;
         }

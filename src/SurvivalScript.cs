@@ -45,8 +45,9 @@ public class SurvivalScript : MonoBehaviour {
         Enemies.GetComponent<Animation>().Play();
         DataSaver.SelectedGameMode = DataSaver.GameModes.SurvivalMode;
         Enemies.GetComponent<EnemyDataSurvival>().SetEnemies();
-        // Both buttons close survival mode. Listeners are added on every call and are never
-        // removed here.
+        // Both buttons close survival mode. The listeners of an earlier entry are removed first.
+        BackButton.onClick.RemoveAllListeners();
+        PlayButton.onClick.RemoveAllListeners();
         BackButton.onClick.AddListener(() =>
         {
             StopSurvival();

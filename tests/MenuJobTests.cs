@@ -148,6 +148,8 @@ public class MenuJobTests : MenuTest
 		Run("wait 3");
 		Assert.Equal(new[] { 6, 1, 1, 4 }, new[] { DataSaver.Inventory[0] + DataSaver.Inventory[1], DataSaver.Inventory[5], DataSaver.Inventory[9], DataSaver.Inventory[27] });
 
+		// Above 60 frames a second the fade ends before the reward's 0.3 s wait.
+		Application.targetFrameRate = 120;
 		Run("call Menu GetStoryRewards 0 true FIGHT REWARDS");
 		Run("wait 1");
 		Run("click CollectButton");

@@ -62,6 +62,7 @@ public class MenuRuleTests : MenuTest
 	[Theory]
 	[InlineData(99, "LEVEL 1", "99/100")]
 	[InlineData(300, "LEVEL 3", "0/350")]
+	[InlineData(int.MaxValue, "LEVEL 30", "1147180997/1000000000")]
 	public void PlayerLevelFromExpTable(int exp, string level, string bar)
 	{
 		StartMenu();
@@ -74,8 +75,8 @@ public class MenuRuleTests : MenuTest
 
 	/// <summary>Small Potion costs 50 coins; a diamond is worth 10 coins.</summary>
 	[Theory]
-	[InlineData(20, 31, 3)]
-	[InlineData(13, 38, 5)]
+	[InlineData(20, 31, 4)]
+	[InlineData(13, 38, 4)]
 	public void CoinShortfallOfferedForDiamonds(int coins, int offered, int price)
 	{
 		StartMenu();
@@ -92,7 +93,7 @@ public class MenuRuleTests : MenuTest
 
 	[Theory]
 	[InlineData(27, "BuyProcess", 7)]
-	[InlineData(3, "BuyProcess DoConversion", 37)]
+	[InlineData(3, "BuyProcess DoConversion", 38)]
 	public void RefusedForWantOfDiamonds(int item, string steps, int missing)
 	{
 		StartMenu();

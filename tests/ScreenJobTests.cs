@@ -109,6 +109,13 @@ public class ScreenJobTests : ScreenTest
 	{
 		StartMenu();
 		Run("call Menu SetGameMode 1");
+		Run("call ChallengeList GoBack");
+		Run("wait 0.1");
+		Run("click ChallengeEntry1");
+		Run("wait 0.1");
+		Run("call ChallengeList GoBack");
+		Run("wait 1");
+		Assert.Equal(0f, Host.Find("ChallengeEntry1").GetComponent<RectTransform>().offsetMin.y);
 		Run("click ChallengeEntry1");
 		Run("wait 1");
 		Assert.Equal(400f, Host.Find("ChallengeEntry1").GetComponent<RectTransform>().offsetMin.y);
