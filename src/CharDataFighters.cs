@@ -109,7 +109,7 @@ public class CharDataFighters : MonoBehaviour {
 
             InstPos.GetComponent<PrefabDelete>().DeletePrefab();
             GameObject model1;
-            model1 = Instantiate(AllChars.Model3D[CharInt]) as GameObject;
+            model1 = Instantiate(AllChars.Model3D[CharInt]);
             // The position is set in world space before parenting. Scale is set after, so 56 is
             // relative to InstPos.
             model1.transform.position = InstPos.position;

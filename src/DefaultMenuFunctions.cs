@@ -220,7 +220,7 @@ public class DefaultMenuFunctions : MonoBehaviour
 		UM_AdManager.Init ();
 		// The int Random.Range excludes 6, so StageNumber is 0 to 5 and StageLimits needs six
 		// entries. x is the left boundary and y the right.
-		StageNumber = Mathf.RoundToInt(UnityEngine.Random.Range (0, 6));
+		StageNumber = UnityEngine.Random.Range (0, 6);
 		UfeMain.stages [0].leftBoundary = StageLimits [StageNumber].x;
 		UfeMain.stages [0].rightBoundary = StageLimits [StageNumber].y;
 		// Values are 0 to 9, so dialogs show about 3 times in 10; tutorial phases below 3 turn

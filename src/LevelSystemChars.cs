@@ -378,7 +378,7 @@ public class LevelSystemChars : MonoBehaviour {
 		if (CharsData.actualHP[CharToAdd] >= 1000 && CharsData.actualHP[CharToAdd] < 10000 )
 		{
             // 1000 to 9999 shows one decimal, e.g. 1500 becomes "1.5k".
-            Hp.text = string.Empty + ((float)(CharsData.actualHP[CharToAdd] / 1000f)).ToString("F1") + "k";
+            Hp.text = string.Empty + (CharsData.actualHP[CharToAdd] / 1000f).ToString("F1") + "k";
 		}
 		else if (CharsData.actualHP[CharToAdd] >= 10000)
 		{
@@ -391,7 +391,7 @@ public class LevelSystemChars : MonoBehaviour {
 		}
 		if (CharsData.actualAtk[CharToAdd] >= 1000 && CharsData.actualAtk[CharToAdd] < 10000 )
 		{
-            Atk.text = string.Empty + ((float)(CharsData.actualAtk[CharToAdd] / 1000f)).ToString("F1") + "k";
+            Atk.text = string.Empty + (CharsData.actualAtk[CharToAdd] / 1000f).ToString("F1") + "k";
 		}
 		else if (CharsData.actualAtk[CharToAdd] >= 10000)
 		{

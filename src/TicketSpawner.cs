@@ -53,7 +53,7 @@ public class TicketSpawner : MonoBehaviour {
 	
 			for (int j = 0; j < 6; j++) {
 				for (int i = 0; i < DataSaver.Inventory[27 + j]; i++) {
-					GameObject clon = (GameObject)Instantiate(Ticket);
+					GameObject clon = Instantiate(Ticket);
 					clon.transform.SetParent(this.transform);
 					clon.transform.localScale = new Vector3(1.0f,1.0f,1.0f);
 
@@ -180,7 +180,7 @@ public class TicketSpawner : MonoBehaviour {
 	public void AddTickets(int ticketType,int amount){
 		ticketType -= 27;
 		for (int i = 0; i < amount; i++) {
-			GameObject clon = (GameObject)Instantiate(Ticket);
+			GameObject clon = Instantiate(Ticket);
 			clon.transform.SetParent(this.transform);
 			clon.transform.localScale = new Vector3(1.0f,1.0f,1.0f);
 			
