@@ -696,7 +696,7 @@ public class ChallangeData : MonoBehaviour
 
         //Updates the daza
 
-        int batam = DataSaver.ChallangesInfo.ChallangeProgress[challangeNumber];
+        int progress = DataSaver.ChallangesInfo.ChallangeProgress[challangeNumber];
         
         // Enemies needs at least 11 entries; any Inspector values are overwritten with the saved
         // picks.
@@ -722,7 +722,7 @@ public class ChallangeData : MonoBehaviour
 
             // Fights below the current progress are done: they are tinted to 0.6 grey at 30%
             // opacity, and the completed mark is shown.
-            if (o < batam)
+            if (o < progress)
             {
                 
                 Icons[o].color = new Color(0.6f,0.6f,0.6f,0.3f);
@@ -749,7 +749,7 @@ public class ChallangeData : MonoBehaviour
 
         // Progress 11 means the boss is beaten. This method only ever enables BossDead and never
         // disables it.
-        if (batam > 10)
+        if (progress > 10)
         {
             BossDead.enabled = true;
         }
@@ -773,8 +773,8 @@ public class ChallangeData : MonoBehaviour
         // UpdateSlots runs even when the guard below skips everything else.
         SetOldHeroes.UpdateSlots();
 
-        int b = 0;
-        int d = 0;
+        int enemyAtk = 0;
+        int enemyHp = 0;
 
         int progress = DataSaver.ChallangesInfo.ChallangeProgress[challangeNumber];
 
@@ -823,54 +823,54 @@ public class ChallangeData : MonoBehaviour
             
 
             // Every term is read at the enemy's character index. With 0 stars both bonuses stay
-            // 0, so d is just the enemy's baseHp.
+            // 0, so enemyHp is just the enemy's baseHp.
             // Example with 2 stars, level 3 and both base values at 1000: 1000 + 2*1000*0.2*13
             // (5200) + 1000*0.2*13*3 (7800) + 1000*0.2*3 (600) = 14600.
-            d = Mathf.RoundToInt(AllChars.baseHp[Enemies[progress]] + (Stars[progress] * AllChars.baseHp[Enemies[progress]] * hpBonus * atkBonus)
+            enemyHp = Mathf.RoundToInt(AllChars.baseHp[Enemies[progress]] + (Stars[progress] * AllChars.baseHp[Enemies[progress]] * hpBonus * atkBonus)
                 + (AllChars.baseHp[Enemies[progress]] * hpBonus * atkBonus * Levels[progress])
                 + ((AllChars.baseHp[Enemies[progress]] * hpBonus) * Levels[progress]));
 
             // Attack uses the same shape as health, including hpBonus as a factor, so with 0 stars
-            // b is just the enemy's baseAtk.
-            b = Mathf.RoundToInt(AllChars.baseAtk[Enemies[progress]] + (Stars[progress] * AllChars.baseAtk[Enemies[progress]] * hpBonus * atkBonus)
+            // enemyAtk is just the enemy's baseAtk.
+            enemyAtk = Mathf.RoundToInt(AllChars.baseAtk[Enemies[progress]] + (Stars[progress] * AllChars.baseAtk[Enemies[progress]] * hpBonus * atkBonus)
                 + (AllChars.baseAtk[Enemies[progress]] * hpBonus * atkBonus * Levels[progress])
                 + ((AllChars.baseAtk[Enemies[progress]] * hpBonus) * Levels[progress]));
 
-            Difficulty.EnemyHp = d;
+            Difficulty.EnemyHp = enemyHp;
 
-            EnemyAtkTxt.text = "" + b;
+            EnemyAtkTxt.text = "" + enemyAtk;
 
-            // The shown HP is d minus the stored value for this challenge, read at 1 +
-            // challangeNumber. From 1000 to 9999 it prints one decimal: d = 14600 with 9000 stored
-            // shows "5.6k/14.6k".
-            if (d - DataSaver.CharsData._currHP_left_Enemy[1+challangeNumber] >= 1000 && d - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber] <10000)
+            // The shown HP is enemyHp minus the stored value for this challenge, read at 1 +
+            // challangeNumber. From 1000 to 9999 it prints one decimal: enemyHp = 14600 with 9000
+            // stored shows "5.6k/14.6k".
+            if (enemyHp - DataSaver.CharsData._currHP_left_Enemy[1+challangeNumber] >= 1000 && enemyHp - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber] <10000)
             {
                 EnemyHpTxt.text = ""
-              + ((((float)(d - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber]))) / 1000).ToString("F1") + "k" + "/"
-                + (((float)(d))/1000).ToString("F1") +
+              + ((((float)(enemyHp - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber]))) / 1000).ToString("F1") + "k" + "/"
+                + (((float)(enemyHp))/1000).ToString("F1") +
                 "k";
             }
-            else if (d - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber] >= 10000)
+            else if (enemyHp - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber] >= 10000)
             {
                 // At 10000 or more, integer division drops the remainder: 14600 left of 14600
                 // shows "14k / 14k".
                 EnemyHpTxt.text = ""
-              + ((d - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber]) / 1000) + "k" + " / "
-                 + (d / 1000) +
+              + ((enemyHp - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber]) / 1000) + "k" + " / "
+                 + (enemyHp / 1000) +
                 "k";
             }
 
             // This is a separate if rather than an else, but it cannot overlap the two branches
             // above. A negative remainder also lands here and is printed as is.
-            if (d - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber] < 1000)
+            if (enemyHp - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber] < 1000)
             {
-                EnemyHpTxt.text = "" + (d - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber]) + " / "
-              + d;
+                EnemyHpTxt.text = "" + (enemyHp - DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber]) + " / "
+              + enemyHp;
             }
 
 
-            // The bar receives the stored value and the full d, not the remaining HP.
-            HPContainer.UpdateMyBar(DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber], d);
+            // The bar receives the stored value and the full enemyHp, not the remaining HP.
+            HPContainer.UpdateMyBar(DataSaver.CharsData._currHP_left_Enemy[1 + challangeNumber], enemyHp);
 
             StarsContainer[0].UpdateMyBar(Stars[progress]);
             NextEnemies[3].sprite = AllChars.BigIcon[Enemies[progress]];
@@ -913,7 +913,7 @@ public class ChallangeData : MonoBehaviour
 
             //Update the challange UFE P2 Settings
 
-            AllChars.CharacterUfeInfo[Enemies[progress]].lifePoints = d;
+            AllChars.CharacterUfeInfo[Enemies[progress]].lifePoints = enemyHp;
             
             
 
@@ -924,8 +924,8 @@ public class ChallangeData : MonoBehaviour
         
             AllChars.Players[1].profilePictureSmall = AllChars.CharacterUfeInfo[Enemies[progress]].profilePictureSmall;
             AllChars.Players[1].characterPrefab = AllChars.CharacterUfeInfo[Enemies[progress]].characterPrefab;
-            // Players[1] takes its life points from actualHP, not from the scaled d written into
-            // CharacterUfeInfo above.
+            // Players[1] takes its life points from actualHP, not from the scaled enemyHp written
+            // into CharacterUfeInfo above.
             AllChars.Players[1].lifePoints = AllChars.actualHP[Enemies[progress]];
             AllChars.Players[1].characterName = AllChars.CharacterUfeInfo[Enemies[progress]].characterName;
             AllChars.Players[1].moves = AllChars.CharacterUfeInfo[Enemies[progress]].moves;
@@ -933,7 +933,7 @@ public class ChallangeData : MonoBehaviour
             AllChars.Players[1].applyRootMotion = AllChars.CharacterUfeInfo[Enemies[progress]].applyRootMotion;
 
             // The scaled attack becomes player two's damage value.
-            DataSaver.P2Damage = b;
+            DataSaver.P2Damage = enemyAtk;
 
         }
     }

@@ -185,14 +185,14 @@ public class LevelSystemChars : MonoBehaviour {
         CharsData.baseStars[CharToAdd] = 1;
         CharsData.baseLevel[CharToAdd] = 1;
         CharsData.actualExp[CharToAdd] = CharsData.baseExp[CharToAdd];
-        int joao = CharsData.actualExp[CharToAdd]; 
+        int startExp = CharsData.actualExp[CharToAdd]; 
 
 
 
        	while (CharsData.actualExp[CharToAdd] >= 0)
 		{
 
-			if (joao == 882838)
+			if (startExp == 882838)
 			{
 				Debug.Log("");
 			}

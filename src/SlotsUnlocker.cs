@@ -31,7 +31,7 @@ public class SlotsUnlocker : MonoBehaviour {
     /// </summary>
     public void CheckForChilds()
     {
-        int p = 0;
+        int filledSlots = 0;
         foreach (Transform slot in transform)
         {
             // Child 0 is taken to be the lock. An inactive lock means the slot is open.
@@ -40,9 +40,9 @@ public class SlotsUnlocker : MonoBehaviour {
                 // Any child beyond the lock is taken to be a placed character.
                 if (slot.childCount > 1)//if he has a character in it
                 {
-                    p++;
+                    filledSlots++;
                 }
-                if (p == DataSaver.GeneralInfo.ActiveCharSlots)
+                if (filledSlots == DataSaver.GeneralInfo.ActiveCharSlots)
                 {
                     DoneButton.interactable = true;
                     // Runs on every check that reaches a full team, not only the first.

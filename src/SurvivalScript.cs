@@ -62,16 +62,16 @@ public class SurvivalScript : MonoBehaviour {
         ItemsToActivate[1].GetComponent<Text>().text = "Round " + DataSaver.SurvivalFight;
         ActualRewardInCircle();
         //function to check if survival is currently lost
-        int i = 0;
+        int deadChars = 0;
         for (int j = 0; j < Characters.Length; j++)
         {
             if (Characters[j].isDead)
             {
-                i++;
+                deadChars++;
             }
         }
-        Debug.Log("Dead" + i + "CharSlots"+DataSaver.GeneralInfo.ActiveCharSlots);
-        if (i == DataSaver.GeneralInfo.ActiveCharSlots && DataSaver.GeneralInfo.TeamSelected[5])//if every character is dead at survival mode
+        Debug.Log("Dead" + deadChars + "CharSlots"+DataSaver.GeneralInfo.ActiveCharSlots);
+        if (deadChars == DataSaver.GeneralInfo.ActiveCharSlots && DataSaver.GeneralInfo.TeamSelected[5])//if every character is dead at survival mode
         {
             ItemsData.SendMessageToUser("SURVIVAL LOST", "You have lost survival", "OK");
             // Clears the existing listeners so OK only triggers the two go-back actions below.
@@ -200,92 +200,92 @@ public class SurvivalScript : MonoBehaviour {
     {
         // From round 150 on no branch matches, so the circle and nextReward keep their previous
         // values.
-        int j = DataSaver.SurvivalFight;
-        if (j < 5)
+        int round = DataSaver.SurvivalFight;
+        if (round < 5)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[0]];
             CircleText.text = "" + 5;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[0];
         }
-        if (j >= 5 && j < 10)
+        if (round >= 5 && round < 10)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[1]];
             CircleText.text = "" + 10;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[1];
         }
-        if (j >= 10 && j < 15)
+        if (round >= 10 && round < 15)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[2]];
             CircleText.text = "" + 15;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[2];
         }
-        if (j >= 15 && j < 20)
+        if (round >= 15 && round < 20)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[3]];
             CircleText.text = "" + 20;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[3];
         }
-        if (j >= 20 && j < 25)
+        if (round >= 20 && round < 25)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[4]];
             CircleText.text = "" + 25;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[4];
         }
-        if (j >= 25 && j < 35)
+        if (round >= 25 && round < 35)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[5]];
             CircleText.text = "" + 35;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[5];
         }
-        if (j >= 35 && j < 45)
+        if (round >= 35 && round < 45)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[6]];
             CircleText.text = "" + 45;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[6];
         }
-        if (j >= 45 && j < 55)
+        if (round >= 45 && round < 55)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[7]];
             CircleText.text = "" + 55;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[7];
         }
-        if (j >= 55 && j < 65)
+        if (round >= 55 && round < 65)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[8]];
             CircleText.text = "" + 65;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[8];
         }
-        if (j >= 65 && j < 75)
+        if (round >= 65 && round < 75)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[9]];
             CircleText.text = "" + 75;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[9];
         }
-        if (j >= 75 && j < 90)
+        if (round >= 75 && round < 90)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[10]];
             CircleText.text = "" + 90;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[10];
         }
-        if (j >= 90 && j < 105)
+        if (round >= 90 && round < 105)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[11]];
             CircleText.text = "" + 105;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[11];
         }
-        if (j >= 105 && j < 120)
+        if (round >= 105 && round < 120)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[12]];
             CircleText.text = "" + 120;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[12];
         }
-        if (j >= 120 && j < 135)
+        if (round >= 120 && round < 135)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[13]];
             CircleText.text = "" + 135;
             nextReward = DataSaver.SurvivalData.SurvivalRewards[13];
         }
-        if (j >= 135 && j < 150)
+        if (round >= 135 && round < 150)
         {
             CircleItem.sprite = ItemsData.SmallShopItemSprites[DataSaver.SurvivalData.SurvivalRewards[14]];
             CircleText.text = "" + 150;
