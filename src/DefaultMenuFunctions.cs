@@ -812,8 +812,8 @@ public class DefaultMenuFunctions : MonoBehaviour
 
 
 
-	public void GetStoryRewards(int[] RewardsArray, bool isFightRew, string RewardsTiti){
-		StartCoroutine (StartRewards (RewardsArray, isFightRew, RewardsTiti));
+	public void GetStoryRewards(int[] RewardsArray, bool isFightRew, string RewardTitle){
+		StartCoroutine (StartRewards (RewardsArray, isFightRew, RewardTitle));
 	}
 
 

@@ -34,7 +34,7 @@ public class TipScript : MonoBehaviour {
 		} else {
 			// Ticket messages use {0} as their line-break placeholder; any other braces make
 			// string.Format throw a FormatException.
-			string LostText = string.Format (Message, "\n");
+			string FormattedString = string.Format (Message, "\n");
 
 			GetComponent<Image> ().raycastTarget = true;
 			
@@ -48,7 +48,7 @@ public class TipScript : MonoBehaviour {
 				TicketTip.transform.position = new Vector3 (tempPosition.x + 2.0f, tempPosition.y + 1.0f, 0.0f);
 			}
 			
-			TicketTipMessage.text = LostText;
+			TicketTipMessage.text = FormattedString;
 
 		}
 	}
